@@ -56,7 +56,7 @@ namespace wfEncoding
         {
             try
             {
-                Process.Start("http://www.cyvezo.example");
+                Process.Start("http://" + this.lblWebsiteContent.Text);
             }
             catch
             {
@@ -67,7 +67,7 @@ namespace wfEncoding
         {
             try
             {
-                Process.Start("mailto:cyvezo@mail.example");
+                Process.Start("mailto:" + this.lblEmailContent.Text);
             }
             catch
             {

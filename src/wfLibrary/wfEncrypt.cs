@@ -33,7 +33,7 @@ namespace CyveZo.wfLibrary
             {
                 try
                 {
-                    strBase64String = Convert.ToBase64String(Encoding.ASCII.GetBytes(strEncryptString));
+                    strBase64String = Convert.ToBase64String(Encoding.UTF8.GetBytes(strEncryptString));
                 }
                 catch
                 { }
@@ -52,7 +52,7 @@ namespace CyveZo.wfLibrary
             {
                 try
                 {
-                    strResultString = Encoding.ASCII.GetString(Convert.FromBase64String(strDecryptString));
+                    strResultString = Encoding.UTF8.GetString(Convert.FromBase64String(strDecryptString));
                 }
                 catch
                 { }

@@ -76,7 +76,7 @@ namespace CyveZo.wfLibrary
 				return -1;
 			}
 
-			return Convert.ToInt16(Convert.ToChar(strChar.Substring(0, 1)));
+			return Convert.ToInt32(Convert.ToChar(strChar.Substring(0, 1)));
 		}
 
 		/// <summary>
@@ -283,6 +283,7 @@ namespace CyveZo.wfLibrary
 
 			int intResult = -1;
 			int intNumber = 0;
+			string strNumber = "";
             
 			while(intResult == -1)
 			{
@@ -293,11 +294,19 @@ namespace CyveZo.wfLibrary
 				{
 					if((strTemp[intIndex] >= '0') && (strTemp[intIndex] <= '9'))
 					{
-						intNumber = Convert.ToInt32(strTemp[intIndex].ToString());
+						// 逐位组成与 ( 最大值 - 最小值 ) 位数相同的数字，不超出该差值时取用
+						strNumber = strNumber + strTemp[intIndex];
 
-						if((intNumber >= intMinInteger) && (intNumber <= intMaxInteger))
+						if(strNumber.Length == (intMaxInteger - intMinInteger).ToString().Length)
 						{
-							break;
+							if(Convert.ToInt64(strNumber) <= intMaxInteger - intMinInteger)
+							{
+								intNumber = intMinInteger + Convert.ToInt32(strNumber);
+
+								break;
+							}
+
+							strNumber = "";
 						}
 					}
 				}
@@ -493,7 +502,7 @@ namespace CyveZo.wfLibrary
 		/// <returns>结果字符串</returns>
 		private string LeftStrCore(string strSource, string strSubStr)
 		{
-			return strSource.Substring(0, GetSignPositionCore(strSource, strSubStr, 1));
+			return strSource.Substring(0, Math.Max(GetSignPositionCore(strSource, strSubStr, 1), 0)); // 找不到标记时为空
 		}
 
 		/// <summary>
@@ -508,7 +517,7 @@ namespace CyveZo.wfLibrary
 			int intLocationOfBegin = GetSignPositionCore(strSource, strBeginSubStr, 1) + strBeginSubStr.Length;
 			int intLocationOfEnd = GetSignPositionCore(strSource, strEndSubStr, 1);
 
-			if(intLocationOfEnd > intLocationOfBegin)
+			if(intLocationOfBegin >= strBeginSubStr.Length && intLocationOfEnd > intLocationOfBegin) // 找不到前标记时为空
 			{
 				return strSource.Substring(intLocationOfBegin, intLocationOfEnd - intLocationOfBegin);
 			}
@@ -540,6 +549,11 @@ namespace CyveZo.wfLibrary
 			int intPosition = 0;
 
 			intPosition = GetSignPositionCore(strSource, strSubStr, 1) + strSubStr.Length;
+
+			if(intPosition < strSubStr.Length)
+			{
+				return ""; // 找不到标记
+			}
 
 			return strSource.Substring(intPosition, strSource.Length - intPosition);
 		}
@@ -753,17 +767,18 @@ namespace CyveZo.wfLibrary
 		{
 			string strReturn = strString;
 
+			strReturn = strReturn.Replace("[[", "<");
+			strReturn = strReturn.Replace("]]", ">");
 			strReturn = strReturn.Replace("&", "&amp;");
 			strReturn = strReturn.Replace("'", "''");
 			strReturn = strReturn.Replace("\"", "&quot;");
 			strReturn = strReturn.Replace("<", "&lt");
 			strReturn = strReturn.Replace(">", "&gt");
-			strReturn = strReturn.Replace("/n", "<br>");
+			strReturn = strReturn.Replace("\r\n", "<br>");
 			strReturn = strReturn.Replace(ChrCore(13).ToString(), "<br>");
+			strReturn = strReturn.Replace("\n", "<br>");
 			strReturn = strReturn.Replace(ChrCore(32).ToString(), "&nbsp;");
 			strReturn = strReturn.Replace(" ", "&nbsp;");
-			strReturn = strReturn.Replace("[[", "<");
-			strReturn = strReturn.Replace("]]", ">");
 
 			return strReturn;
 		}

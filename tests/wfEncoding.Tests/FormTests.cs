@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -156,6 +157,56 @@ namespace wfEncoding.Tests
             Assert.Equal(Gbk.GetBytes("子目录文件"), File.ReadAllBytes(b));
             Assert.Equal("2个", Count(result, "lblAllFileCount"));
             Assert.Equal("1个", Count(result, "lblSuccessFileCount"));
+        }
+
+        [DllImport("libc")]
+        static extern int geteuid();
+
+        [DllImport("libc")]
+        static extern int seteuid(int p_euid);
+
+        [Fact]
+        public void SkipsAFolderThatCannotBeReadAndConvertsTheRest()
+        {
+            string a = WriteFile("a.txt", "中文测试", Gbk);
+            WriteFile(Path.Combine("locked", "b.txt"), "锁住的目录", Gbk);
+            System.Diagnostics.Process.Start("chmod", "-R a+rwX " + _dir).WaitForExit();
+            System.Diagnostics.Process.Start("chmod", "000 " + Path.Combine(_dir, "locked")).WaitForExit();
+
+            // root 不受目录权限的限制：转换时以 nobody 的身份进行
+            bool isRoot = geteuid() == 0;
+            frmResult result;
+            Assert.True(!isRoot || seteuid(65534) == 0);
+            try
+            {
+                result = Convert("GBK", "UTF-8", true);
+            }
+            finally
+            {
+                if (isRoot) seteuid(0);
+            }
+
+            Assert.Equal("中文测试", File.ReadAllText(a, Encoding.UTF8));
+            Assert.Equal("1个", Count(result, "lblAllFileCount"));
+            Assert.Equal("1个", Count(result, "lblSuccessFileCount"));
+        }
+
+        [Fact]
+        public void AFileThatFailsToBeWrittenKeepsItsContent()
+        {
+            string a = WriteFile("a.txt", "中文测试", Gbk);
+            byte[] bytes = File.ReadAllBytes(a);
+
+            // 汉字写不进只有 ASCII 的目标编码，写入因此失败
+            Encoding ascii = Encoding.GetEncoding("us-ascii", EncoderFallback.ExceptionFallback, DecoderFallback.ReplacementFallback);
+            frmResult result = new frmResult(_main, false, _dir, "*.txt", false, Gbk, ascii);
+            result.Show();
+            result._doProcessNow();
+            PumpUntil(() => Find<Label>(result, "lblProgress").Text == "处理完成！");
+
+            Assert.Equal("1个", Count(result, "lblFailFileCount"));
+            Assert.Equal(bytes, File.ReadAllBytes(a));
+            Assert.Equal(new[] { a }, Directory.GetFiles(_dir));
         }
 
         [Fact]

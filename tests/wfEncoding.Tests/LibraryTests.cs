@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
+using System.Xml;
 using CyveZo.wfLibrary;
 using CyveZo.wfWinCtrl;
 using Xunit;
@@ -37,6 +38,7 @@ namespace wfEncoding.Tests
             Assert.Equal("", _string.Chr(256));
             Assert.Equal(65, _string.Asc("AB"));
             Assert.Equal(-1, _string.Asc(""));
+            Assert.Equal(65281, _string.Asc("！"));
             Assert.Equal("101", _string.DecToBin(5));
             Assert.Equal("17", _string.DecToOtc(15));
             Assert.Equal("0A", _string.DecToHex(10));
@@ -68,6 +70,10 @@ namespace wfEncoding.Tests
             Assert.Equal("", _string.MidStr("</a>text<a>", "<a>", "</a>"));
             Assert.Equal("llo", _string.RightStr("hello", 3));
             Assert.Equal("value", _string.RightStr("key=value", "="));
+            // 找不到标记时为空
+            Assert.Equal("", _string.LeftStr("key=value", ":"));
+            Assert.Equal("", _string.MidStr("text</a>", "<a>", "</a>"));
+            Assert.Equal("", _string.RightStr("key=value", ":"));
             Assert.Equal("llo", _string.RemoveLeftStr("hello", 2));
             Assert.Equal("", _string.RemoveLeftStr("hello", 5));
             Assert.Equal("llo", _string.RemoveLeftStr("hello", "he"));
@@ -95,7 +101,7 @@ namespace wfEncoding.Tests
         [Fact]
         public void StringMakesHtmlAndSecureInput()
         {
-            Assert.Equal("a&ltb&gt&nbsp;&amp;&nbsp;&quot;c&quot;<br><i>", _string.GetHtmlFromText("a<b> & \"c\"\r[[i]]"));
+            Assert.Equal("a&ltb&gt&nbsp;&amp;&nbsp;&quot;c&quot;<br>d<br>e<br>&lti&gt", _string.GetHtmlFromText("a<b> & \"c\"\r\nd\ne\r[[i]]"));
             Assert.Equal("a’b，c”（d）", _string.GetSecureInputValue("a'b,c\"(d)"));
         }
 
@@ -105,6 +111,8 @@ namespace wfEncoding.Tests
             Assert.Equal(3, _string.GetRandomInteger(3, 3));
             Assert.Equal(0, _string.GetRandomInteger(5, 2));
             Assert.InRange(_string.GetRandomInteger(2, 7), 2, 7);
+            Assert.InRange(_string.GetRandomInteger(10, 20), 10, 20);
+            Assert.Contains(Enumerable.Range(0, 100).Select(i => _string.GetRandomInteger(0, 99)), n => n > 9);
             Assert.Matches("^[0-9]{40}$", _string.GetRandomNumericString(40));
             Assert.Matches("^[A-Z]{20}$", _string.GetRandomEnglishLetterString(20));
             Assert.Matches("^[0-9a-f]{6}$", _string.GetRandomHtmlColorString());
@@ -117,6 +125,7 @@ namespace wfEncoding.Tests
             wfEncrypt encrypt = new wfEncrypt();
             Assert.Equal("d2ZFbmNvZGluZw==", encrypt.EncryptBase64("wfEncoding"));
             Assert.Equal("wfEncoding", encrypt.DecryptBase64("d2ZFbmNvZGluZw=="));
+            Assert.Equal("中文编码", encrypt.DecryptBase64(encrypt.EncryptBase64("中文编码")));
             Assert.Equal("", encrypt.EncryptBase64(""));
             Assert.Equal("", encrypt.DecryptBase64(null));
             Assert.Equal("", encrypt.DecryptBase64("not base64!"));
@@ -176,6 +185,14 @@ namespace wfEncoding.Tests
             byte[] bytes = File.ReadAllBytes(strFileName);
             Assert.Equal(new byte[] { 0xFF, 0xFE }, bytes.Take(2));
             Assert.Equal("[选项]\n名称=文本编码\n版本=2.5\n", Encoding.Unicode.GetString(bytes, 2, bytes.Length - 2).Replace("\r", ""));
+
+            // 别的程序只读打开着的文件照样能装载
+            using (new FileStream(strFileName, FileMode.Open, FileAccess.Read, FileShare.Read))
+            {
+                wfIniFile shared = new wfIniFile();
+                shared.LoadFromFile(strFileName, Encoding.Unicode);
+                Assert.Equal("2.5", shared.ReadValue("选项", "版本"));
+            }
         }
 
         static DataTable NewTable()
@@ -220,6 +237,20 @@ namespace wfEncoding.Tests
             Assert.Contains("<title>水果</title>", strHtm);
             Assert.Contains("<tr><td>名称</td><td>数量</td></tr>\n<tr><td>苹果</td><td>3</td></tr>", strHtm.Replace("\r", ""));
             Assert.Equal(new[] { "<ds>", "  <dt>", "    <名称>苹果</名称>", "    <数量>3</数量>", "  </dt>", "</ds>" }, File.ReadAllLines(xml, Encoding.Default));
+
+            // 引号、& 与尖括号，以及带空格的列名
+            DataTable odd = new DataTable("odd");
+            odd.Columns.Add("名 称");
+            odd.Rows.Add("\"甲\" & <乙>");
+            export.ToCSV(odd, csv);
+            export.ToHTM(odd, htm);
+            export.ToXML(odd, xml);
+            Assert.Equal(new[] { "\"名 称\"", "\"\"\"甲\"\" & <乙>\"" }, File.ReadAllLines(csv, Encoding.Default));
+            Assert.Contains("<tr><td>&quot;甲&quot; &amp; &lt;乙&gt;</td></tr>", File.ReadAllText(htm, Encoding.Default));
+            XmlDocument doc = new XmlDocument();
+            doc.Load(xml);
+            Assert.Equal("名 称", XmlConvert.DecodeName(doc.SelectSingleNode("/ds/dt/*").Name));
+            Assert.Equal("\"甲\" & <乙>", doc.SelectSingleNode("/ds/dt/*").InnerText);
         }
 
         [Fact]
@@ -244,6 +275,15 @@ namespace wfEncoding.Tests
             Assert.Contains("<title>dgvFruit</title>", strHtm);
             Assert.Contains("<tr><td>名称</td><td>数量</td></tr>\n<tr><td>梨</td><td>5</td></tr>\n</table>", strHtm);
             Assert.Equal(new[] { "<ds>", "  <dt>", "    <名称>梨</名称>", "    <数量>5</数量>", "  </dt>", "</ds>" }, File.ReadAllLines(xml, Encoding.Default));
+
+            grid.Columns[0].HeaderText = "名 称";
+            grid.Rows[0].Cells[0].Value = "\"梨\" & <桃>";
+            export.ToCSV(grid, csv);
+            export.ToXML(grid, xml);
+            Assert.Equal("\"\"\"梨\"\" & <桃>\",\"5\"", File.ReadAllLines(csv, Encoding.Default)[1]);
+            XmlDocument doc = new XmlDocument();
+            doc.Load(xml);
+            Assert.Equal("\"梨\" & <桃>", doc.SelectSingleNode("/ds/dt/名_x0020_称").InnerText);
         }
 
         [Fact]

@@ -1,8 +1,11 @@
 using System;
 using System.IO;
 using System.Data;
+using System.Web;
+using System.Security;
 using System.Text;
 using System.Windows.Forms;
+using System.Xml;
 
 namespace CyveZo.wfLibrary
 {
@@ -121,11 +124,11 @@ namespace CyveZo.wfLibrary
 				{
 					if (k == 0)
 					{
-						strLine = "\"" + p_dtData.Rows[j][k].ToString() + "\"";
+						strLine = "\"" + p_dtData.Rows[j][k].ToString().Replace("\"", "\"\"") + "\"";
 					}
 					else
 					{
-						strLine = strLine + ",\"" + p_dtData.Rows[j][k].ToString() + "\"";
+						strLine = strLine + ",\"" + p_dtData.Rows[j][k].ToString().Replace("\"", "\"\"") + "\"";
 					}
 				}
 				if (strLine.Length > 0)
@@ -164,7 +167,7 @@ namespace CyveZo.wfLibrary
 					p_dtData.Columns[i].DataType.ToString().Equals("System.Double") || 
 					p_dtData.Columns[i].DataType.ToString().Equals("System.Decimal"))
 				{
-					for (short j = 0; j < p_dtData.Rows.Count; j++)
+					for (int j = 0; j < p_dtData.Rows.Count; j++)
 					{
 						string strValue = p_dtData.Rows[j][i].ToString().Trim();
 						if (strValue.Length > 0)
@@ -175,7 +178,7 @@ namespace CyveZo.wfLibrary
 				}
 				else
 				{
-					for (short j = 0; j < p_dtData.Rows.Count; j++)             
+					for (int j = 0; j < p_dtData.Rows.Count; j++)             
 					{               
 						WriteTextCell(fsDataStream, (short)(j + 1), i, p_dtData.Rows[j][i].ToString());     
 					}
@@ -227,7 +230,7 @@ namespace CyveZo.wfLibrary
 				strLine = "<tr>";
 				for (int k = 0; k < p_dtData.Columns.Count; k++)
 				{
-					strLine = strLine + "<td>" + p_dtData.Rows[j][k].ToString() + "</td>";
+					strLine = strLine + "<td>" + HttpUtility.HtmlEncode(p_dtData.Rows[j][k].ToString()) + "</td>";
 				}
 				strLine = strLine + "</tr>";
 
@@ -270,7 +273,7 @@ namespace CyveZo.wfLibrary
 
 				for (int j = 0; j < p_dtData.Columns.Count; j++)
 				{		 
-					swData.WriteLine("    <" + p_dtData.Columns[j].Caption + ">" + p_dtData.Rows[i][j].ToString() + "</" + p_dtData.Columns[j].Caption + ">");
+					swData.WriteLine("    <" + XmlConvert.EncodeName(p_dtData.Columns[j].Caption) + ">" + SecurityElement.Escape(p_dtData.Rows[i][j].ToString()) + "</" + XmlConvert.EncodeName(p_dtData.Columns[j].Caption) + ">");
 				}
 
 				swData.WriteLine("  </dt>");
@@ -355,11 +358,11 @@ namespace CyveZo.wfLibrary
                     {
                         if (k == 0)
                         {
-                            strLine = "\"" + p_dgvGrid.Rows[j].Cells[k].FormattedValue.ToString() + "\"";
+                            strLine = "\"" + p_dgvGrid.Rows[j].Cells[k].FormattedValue.ToString().Replace("\"", "\"\"") + "\"";
                         }
                         else
                         {
-                            strLine = strLine + ",\"" + p_dgvGrid.Rows[j].Cells[k].FormattedValue.ToString() + "\"";
+                            strLine = strLine + ",\"" + p_dgvGrid.Rows[j].Cells[k].FormattedValue.ToString().Replace("\"", "\"\"") + "\"";
                         }
                     }
                 }
@@ -406,7 +409,7 @@ namespace CyveZo.wfLibrary
                     p_dgvGrid.Columns[i].ValueType.ToString().Equals("System.Double") ||
                     p_dgvGrid.Columns[i].ValueType.ToString().Equals("System.Decimal"))
                 {
-                    for (short j = 0; j < p_dgvGrid.Rows.Count; j++)
+                    for (int j = 0; j < p_dgvGrid.Rows.Count; j++)
                     {
                         string strValue = p_dgvGrid.Rows[j].Cells[i].FormattedValue.ToString().Trim();
                         if (strValue.Length > 0)
@@ -417,7 +420,7 @@ namespace CyveZo.wfLibrary
                 }
                 else
                 {
-                    for (short j = 0; j < p_dgvGrid.Rows.Count; j++)
+                    for (int j = 0; j < p_dgvGrid.Rows.Count && !p_dgvGrid.Rows[j].IsNewRow; j++)
                     {
                         WriteTextCell(fsDataStream, (short)(j + 1), i, p_dgvGrid.Rows[j].Cells[i].FormattedValue.ToString());
                     }
@@ -471,7 +474,7 @@ namespace CyveZo.wfLibrary
                     strLine = "<tr>";
                     for (int k = 0; k < p_dgvGrid.Columns.Count; k++)
                     {
-                        strLine = strLine + "<td>" + p_dgvGrid.Rows[j].Cells[k].FormattedValue.ToString() + "</td>";
+                        strLine = strLine + "<td>" + HttpUtility.HtmlEncode(p_dgvGrid.Rows[j].Cells[k].FormattedValue.ToString()) + "</td>";
                     }
                     strLine = strLine + "</tr>";
                 }
@@ -517,7 +520,7 @@ namespace CyveZo.wfLibrary
 
                     for (int j = 0; j < p_dgvGrid.Columns.Count; j++)
                     {		 
-                        swData.WriteLine("    <" + p_dgvGrid.Columns[j].HeaderText + ">" + p_dgvGrid.Rows[i].Cells[j].FormattedValue.ToString() + "</" + p_dgvGrid.Columns[j].HeaderText + ">");
+                        swData.WriteLine("    <" + XmlConvert.EncodeName(p_dgvGrid.Columns[j].HeaderText) + ">" + SecurityElement.Escape(p_dgvGrid.Rows[i].Cells[j].FormattedValue.ToString()) + "</" + XmlConvert.EncodeName(p_dgvGrid.Columns[j].HeaderText) + ">");
                     }
 
                     swData.WriteLine("  </dt>");

@@ -499,7 +499,7 @@ namespace wfEncoding
                 srGBK.Dispose();
 
                 // 用utf-8方式读取内容                
-                StreamReader srUTF8 = new StreamReader(p_strPath, encoding = new UTF8Encoding(/*encoderShouldEmitUTF8Identifier=*/false));
+                StreamReader srUTF8 = new StreamReader(p_strPath, new UTF8Encoding(/*encoderShouldEmitUTF8Identifier=*/false));
                 String strContentUTF8 = srUTF8.ReadToEnd();
                 int_Utf8Chinese_Count = _charTable._getChineseCharacterCount(strContentUTF8);
                 srUTF8.Close();
@@ -564,15 +564,19 @@ namespace wfEncoding
                     reader.Close();
                     reader.Dispose();
 
-                    // 3、删除源文件。
-                    File.Delete(p_strPath);
+                    // 3、按目标编码写入临时文件，写入成功前源文件保持不变。
+                    string strTempPath = p_strPath + "." + Path.GetRandomFileName();
+                    try
+                    {
+                        File.WriteAllText(strTempPath, content, p_TargetEncoding);
 
-                    // 4、按目标编码写入文件。
-                    StreamWriter writer = new StreamWriter(p_strPath, true, p_TargetEncoding);
-                    writer.Write(content);
-                    writer.Flush();
-                    writer.Close();
-                    writer.Dispose();
+                        // 4、用临时文件替换源文件。
+                        File.Replace(strTempPath, p_strPath, null);
+                    }
+                    finally
+                    {
+                        File.Delete(strTempPath); // 失败时不留下临时文件
+                    }
                 }
 
                 isSuccess = true;
@@ -628,7 +632,14 @@ namespace wfEncoding
             DirectoryInfo directory = new DirectoryInfo(p_strPath);
 
             // 统计文件总数
-            _totalCount = _totalCount + directory.GetFiles().Length;
+            try
+            {
+                _totalCount = _totalCount + directory.GetFiles().Length;
+            }
+            catch (UnauthorizedAccessException)
+            {
+                return; // 无权访问的目录跳过
+            }
             this.Invoke(new ProgressUpdateDelegate(this.UpdateProgress));
             this.Invoke(new TotalCountDelegate(this.UpdateTotalCount));
 
@@ -673,7 +684,15 @@ namespace wfEncoding
         {
             string[] extensionList = p_strExtension.Replace("*", "").ToLower().Split(new char[] { ',' });
             DirectoryInfo directory = new DirectoryInfo(p_strPath);
-            FileInfo[] files = directory.GetFiles();
+            FileInfo[] files;
+            try
+            {
+                files = directory.GetFiles();
+            }
+            catch (UnauthorizedAccessException)
+            {
+                return; // 无权访问的目录跳过
+            }
             foreach (FileInfo file in files)
             {
                 Interlocked.Increment(ref _progressCount);

@@ -42,7 +42,7 @@ namespace CyveZo.wfLibrary
 
             if (File.Exists(strFileName))
             {
-                FileStream fs = new FileStream(strFileName, FileMode.Open);
+                FileStream fs = new FileStream(strFileName, FileMode.Open, FileAccess.Read);
                 StreamReader sr = new StreamReader(fs, ecdType);
                 try
                 {
@@ -171,7 +171,7 @@ namespace CyveZo.wfLibrary
 
             if (int_SectionNextLineNumber == -1)
             {
-                int_SectionNextLineNumber = this.Count - 1;
+                int_SectionNextLineNumber = this.Count;
             }
 
             if (int_InsertLineNumber == -1)
@@ -181,7 +181,7 @@ namespace CyveZo.wfLibrary
 
             if (int_IdentLineNumber == -1)
             {
-                if (int_InsertLineNumber == this.Count - 1)
+                if (int_InsertLineNumber == this.Count)
                 {
                     this.Add(strIdent + "=" + strValue);
                 }
