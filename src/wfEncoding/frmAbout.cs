@@ -8,8 +8,8 @@ namespace wfEncoding
 {
     public class frmAbout : Form
     {
-        private bool bool_0;
-        private IContainer icontainer_0;
+        private bool _isAuthorize;
+        private IContainer components;
         private Label lblAuthorize;
         private PictureBox pbxIcon;
         private CyveZo.wfWinCtrl.wfHoverLabel lblEmailContent;
@@ -24,13 +24,13 @@ namespace wfEncoding
         private Button btnClose;
         private Label lblBuildContent;
         private Label lblBuildTitle;
-        private string string_0 = "";
+        private string _strAuthorizeName = "";
 
         public frmAbout(bool p_IsAuthorize, string p_strAuthorizeName, string p_strSoftware, string p_strBuild, string p_strAuthor, string p_strWebsite, string p_strEmail)
         {
             this.InitializeComponent();
-            this.bool_0 = p_IsAuthorize;
-            this.string_0 = p_strAuthorizeName;
+            this._isAuthorize = p_IsAuthorize;
+            this._strAuthorizeName = p_strAuthorizeName;
             this.lblSoftwareContent.Text = p_strSoftware;
             this.lblBuildContent.Text = p_strBuild;
             this.lblProgramContent.Text = p_strAuthor;
@@ -76,9 +76,9 @@ namespace wfEncoding
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing && (this.icontainer_0 != null))
+            if (disposing && (this.components != null))
             {
-                this.icontainer_0.Dispose();
+                this.components.Dispose();
             }
             base.Dispose(disposing);
         }
