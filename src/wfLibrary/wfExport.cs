@@ -37,11 +37,11 @@ namespace CyveZo.wfLibrary
 		#region WriteShorts
 		private void WriteShorts(FileStream p_fsDataStream, short[] p_shtParams)
 		{
-			byte[] bytAcceptDataA20;
+			byte[] bytData;
 			for (int i = 0; i < p_shtParams.Length; i++)
 			{
-				bytAcceptDataA20 = BitConverter.GetBytes(p_shtParams[i]);
-				p_fsDataStream.Write(bytAcceptDataA20, 0, bytAcceptDataA20.Length);
+				bytData = BitConverter.GetBytes(p_shtParams[i]);
+				p_fsDataStream.Write(bytData, 0, bytData.Length);
 			}
 		}
 		#endregion
@@ -69,23 +69,23 @@ namespace CyveZo.wfLibrary
 		private void WriteNumberCell(FileStream p_fsDataStream, short p_shtRow, short p_shtCol, double p_dValue)
 		{
 			short[] shtParam = { 0x203, 0xE, p_shtRow, p_shtCol, 0x0 };
-			byte[] bytAcceptDataA20;
+			byte[] bytData;
 
 			WriteShorts(p_fsDataStream, shtParam);
 
-			bytAcceptDataA20 = BitConverter.GetBytes(p_dValue);
-			p_fsDataStream.Write(bytAcceptDataA20, 0, bytAcceptDataA20.Length);
+			bytData = BitConverter.GetBytes(p_dValue);
+			p_fsDataStream.Write(bytData, 0, bytData.Length);
 		}
 		#endregion
 
 		#region WriteTextCell
 		private void WriteTextCell(FileStream p_fsDataStream, short p_shtRow, short p_shtCol, string p_strValue)
 		{
-			byte[] bytAcceptDataA20 = Encoding.Default.GetBytes(p_strValue);
-			short[] shtParam = { 0x204, (short)(bytAcceptDataA20.Length + 0x8), p_shtRow, p_shtCol, 0x0, (short)bytAcceptDataA20.Length };
+			byte[] bytData = Encoding.Default.GetBytes(p_strValue);
+			short[] shtParam = { 0x204, (short)(bytData.Length + 0x8), p_shtRow, p_shtCol, 0x0, (short)bytData.Length };
 
 			WriteShorts(p_fsDataStream, shtParam);
-			p_fsDataStream.Write(bytAcceptDataA20, 0, bytAcceptDataA20.Length);
+			p_fsDataStream.Write(bytData, 0, bytData.Length);
 		}
 		#endregion
 
