@@ -7,7 +7,6 @@ using CyveZo.wfLibrary;
 using System.IO;
 using CyveZo.wfWinCtrl;
 using System.Diagnostics;
-using System.Management;
 using System.Collections.Generic;
 
 namespace wfEncoding
@@ -598,7 +597,7 @@ namespace wfEncoding
                 _stopwatch.Stop();
                 _progressCount = _totalCount;
                 this.Invoke(new ShowCompleteDelegate(this.ShowComplete));
-                _strDuration = string.Format("{0:F2}", Convert.ToDecimal(_stopwatch.ElapsedMilliseconds) / new decimal(100000, 0, 0, false, 2));
+                _strDuration = string.Format("{0:F2}", Convert.ToDecimal(_stopwatch.ElapsedMilliseconds) / 1000m);
                 this.Invoke(new DurationUpdateDelegate(this.UpdateDuration));
 
                 if(_failedFileList.Count > 0)
@@ -719,7 +718,7 @@ namespace wfEncoding
                     }
                 }
 
-                _strDuration = string.Format("{0:F2}", Convert.ToDecimal(_stopwatch.ElapsedMilliseconds) / new decimal(100000, 0, 0, false, 2));
+                _strDuration = string.Format("{0:F2}", Convert.ToDecimal(_stopwatch.ElapsedMilliseconds) / 1000m);
                 this.Invoke(new DurationUpdateDelegate(this.UpdateDuration));
             }
 

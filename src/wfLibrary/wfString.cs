@@ -775,9 +775,9 @@ namespace CyveZo.wfLibrary
 			strReturn = strReturn.Replace("<", "&lt");
 			strReturn = strReturn.Replace(">", "&gt");
 			strReturn = strReturn.Replace("\r\n", "<br>");
-			strReturn = strReturn.Replace(ChrCore(13).ToString(), "<br>");
+			strReturn = strReturn.Replace(ChrCore(13), "<br>");
 			strReturn = strReturn.Replace("\n", "<br>");
-			strReturn = strReturn.Replace(ChrCore(32).ToString(), "&nbsp;");
+			strReturn = strReturn.Replace(ChrCore(32), "&nbsp;");
 			strReturn = strReturn.Replace(" ", "&nbsp;");
 
 			return strReturn;
